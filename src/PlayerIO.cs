@@ -124,6 +124,7 @@ public class PlayerIO : MonoBehaviour {
 		if(FM.InventoryFileExists()){
 			Inventory = FM.loadInventory();
 		}
+		GameObject.Find("PlayerObj").transform.position = FM.GetPlayerPos();
 
 		// The view range is the sight value times three quarters of a chunk width, using integer
 		// division. A value of 5 with a chunk width of 16 gives 5 * 12 = 60.
@@ -220,6 +221,7 @@ public class PlayerIO : MonoBehaviour {
 							Inventory[selectedSlot].ItemId = 0;
 						}
 					}
+					FM.saveInventory(Inventory);
 				}
 			}
 
@@ -408,10 +410,10 @@ public class PlayerIO : MonoBehaviour {
 									else
 									{
 										// Items is indexed by ItemId - 1, because id 0 means an
-										// empty slot. Only the Item type uses AngriffsSchaden;
+										// empty slot. Only the Weapon type uses AngriffsSchaden;
 										// every other held type does 1 damage, the same as an
 										// empty hand.
-										if(Items[Inventory[selectedSlot].ItemId-1].ItemTyp == ItemDefine.ItemType.Item){
+										if(Items[Inventory[selectedSlot].ItemId-1].ItemTyp == ItemDefine.ItemType.Weapon){
 											theEntity.RemoveLife(Items[Inventory[selectedSlot].ItemId-1].AngriffsSchaden);
 										}
 										else
@@ -684,6 +686,10 @@ public class PlayerIO : MonoBehaviour {
 		}
 	}
 	
+	void OnApplicationQuit(){
+		FM.SavePlayerPos(GameObject.Find("PlayerObj").transform.position);
+	}
+
 	/////////////////////////
 	//END OF — UPDATE TICK//
 	///////////////////////
@@ -1116,7 +1122,7 @@ public class PlayerIO : MonoBehaviour {
 		//Anzgezeigter Text
 		Bla += "Beschreibung: " + Items[iteminfoid].Description;
 		
-		if(Items[iteminfoid].ItemTyp == ItemDefine.ItemType.Item){
+		if(Items[iteminfoid].ItemTyp == ItemDefine.ItemType.Weapon){
 			Bla += "\n\nSchaden: " + Items[iteminfoid].AngriffsSchaden;
 		}
 		
@@ -1263,7 +1269,7 @@ public class PlayerIO : MonoBehaviour {
 
 	
 	/// <summary>
-	/// Existing stacks of the same id are filled first, then empty slots. Item, Vehicle and
+	/// Existing stacks of the same id are filled first, then empty slots. Weapon, Vehicle and
 	/// Werkzeug are capped at 1 per slot. The method returns true once the whole amount is placed,
 	/// and false when amount is 0 or less or when space runs out. In that last case, the slots
 	/// filled before the space ran out keep their new contents.
@@ -1273,7 +1279,7 @@ public class PlayerIO : MonoBehaviour {
 		if(amount > 0){
 			int MaxSize = MaxStackSize;
 
-			if(Items[itemid-1].ItemTyp == ItemDefine.ItemType.Item || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Vehicle || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Werkzeug){
+			if(Items[itemid-1].ItemTyp == ItemDefine.ItemType.Weapon || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Vehicle || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Werkzeug){
 				//Kein stacken möglich → Rüstung, Waffen, Personen.
 				MaxSize = 1;
 			}
@@ -1402,6 +1408,7 @@ public class PlayerIO : MonoBehaviour {
 					if(Inventory[i].Amount > amount)
 					{
 						Inventory[i].Amount -= amount;
+						break;
 					}
 					else if(Inventory[i].Amount == amount)
 					{
@@ -1409,6 +1416,7 @@ public class PlayerIO : MonoBehaviour {
 						Inventory[i].ItemId = 0;
 						Inventory[i].AktuellerZustand = 0;
 						Inventory[i].parameter = new string[0];
+						break;
 					}
 					else if(Inventory[i].Amount < amount)
 					{

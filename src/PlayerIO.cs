@@ -772,15 +772,16 @@ public class PlayerIO : MonoBehaviour {
 				Vector2 MousePos = new Vector2(Input.mousePosition.x,Screen.height-Input.mousePosition.y);
 				
 				for(int i=0;i<SlotRects.Length;i++){
-					//Überspringe den Slot, welches Item besitzt.
-					if(ItemInHandSlot == i){
-						continue;
-					}
-					
 					Rect rect = SlotRects[i];
 					
 					rect.x += inventoryPos.x;
 					rect.y += inventoryPos.y;
+					
+					//Überspringe den Slot, welches Item besitzt; ein Klick darauf legt es zurück.
+					if(ItemInHandSlot == i){
+						if (rect.Contains(MousePos)) MouseOverSlot = i;
+						continue;
+					}
 					
 					if (rect.Contains(MousePos)){
 						MouseOverSlot = i;

@@ -8,9 +8,12 @@ namespace UnityEngine
 	public class Mesh : Object
 	{
 		Vector3[] points = new Vector3[0];
+		int[] corners = new int[0];
 		Vector3 low, high;
-		public int[] triangles = new int[0];
+		Dictionary<long, List<int>> columns; // the triangles by the unit columns (x, z) that they touch
 		public Vector2[] uv = new Vector2[0];
+
+		public int[] triangles { get { return corners; } set { corners = value; columns = null; } }
 
 		public Vector3[] vertices
 		{
@@ -18,6 +21,7 @@ namespace UnityEngine
 			set
 			{
 				points = value;
+				columns = null;
 				low = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 				high = -low;
 				foreach (Vector3 p in points)
@@ -26,6 +30,42 @@ namespace UnityEngine
 					high = new Vector3(Math.Max(high.x, p.x), Math.Max(high.y, p.y), Math.Max(high.z, p.z));
 				}
 			}
+		}
+
+		static long Column(int x, int z) { return ((long)x << 32) ^ (uint)z; }
+
+		static int Floor(float f) { return (int)Math.Floor(f); }
+
+		// The first corner of each triangle in the columns under the part of the ray within distance.
+		internal IEnumerable<int> Near(Vector3 origin, Vector3 direction, float distance)
+		{
+			if (columns == null)
+			{
+				columns = new Dictionary<long, List<int>>();
+				for (int i = 0; i < corners.Length; i += 3)
+				{
+					Vector3 a = points[corners[i]], b = points[corners[i + 1]], c = points[corners[i + 2]];
+					for (int x = Floor(Math.Min(a.x, Math.Min(b.x, c.x))); x <= Floor(Math.Max(a.x, Math.Max(b.x, c.x))); x++)
+						for (int z = Floor(Math.Min(a.z, Math.Min(b.z, c.z))); z <= Floor(Math.Max(a.z, Math.Max(b.z, c.z))); z++)
+						{
+							List<int> list;
+							if (!columns.TryGetValue(Column(x, z), out list))
+								columns[Column(x, z)] = list = new List<int>();
+							list.Add(i);
+						}
+				}
+			}
+			Vector3 end = origin + direction * distance;
+			HashSet<int> seen = new HashSet<int>();
+			for (int x = Floor(Math.Max(low.x, Math.Min(origin.x, end.x))); x <= Floor(Math.Min(high.x, Math.Max(origin.x, end.x))); x++)
+				for (int z = Floor(Math.Max(low.z, Math.Min(origin.z, end.z))); z <= Floor(Math.Min(high.z, Math.Max(origin.z, end.z))); z++)
+				{
+					List<int> list;
+					if (columns.TryGetValue(Column(x, z), out list))
+						foreach (int i in list)
+							if (seen.Add(i))
+								yield return i;
+				}
 		}
 
 		// Whether the ray passes through the box about the vertices within distance.

@@ -37,7 +37,7 @@ namespace UnityEngine
 			int[] t = sharedMesh.triangles;
 			Vector3 o = ray.origin - transform.position, d = ray.direction;
 			bool found = false;
-			for (int i = 0; i < t.Length; i += 3)
+			foreach (int i in sharedMesh.Near(o, d, hit.distance))
 			{
 				Vector3 a = v[t[i]], e1 = v[t[i + 1]] - a, e2 = v[t[i + 2]] - a;
 				Vector3 p = Vector3.Cross(d, e2);

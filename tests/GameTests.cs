@@ -7,7 +7,7 @@ public class GameTests : Play
 	// Lands the bunny and puts the player above it, looking down at it.
 	static Entity AboveTheBunny()
 	{
-		Run("wait 220");
+		Run("wait 260");
 		Transform bunny = GameObject.Find("Hase").transform;
 		Assert.True(bunny.GetComponent<CharacterController>().isGrounded);
 		Run("at " + bunny.position.x.ToString(System.Globalization.CultureInfo.InvariantCulture) + " " + (int)(bunny.position.y + 4) + " " + bunny.position.z.ToString(System.Globalization.CultureInfo.InvariantCulture), "look 0 -1 0", "wait 6");
@@ -38,11 +38,15 @@ public class GameTests : Play
 	public void The_bunny_hops_and_turns_by_itself_and_is_gone_below_minus_100()
 	{
 		StartGame();
-		Run("wait 220");
+		Run("wait 260");
 		Transform bunny = GameObject.Find("Hase").transform;
-		Vector3 landed = bunny.position;
-		Run("wait 600");
-		Assert.NotEqual(landed.x, bunny.position.x);
+		float landed = bunny.position.y, highest = landed;
+		for (int i = 0; i < 600; i++)
+		{
+			Run("wait 1");
+			highest = System.Math.Max(highest, bunny.position.y);
+		}
+		Assert.True(highest > landed + 0.3f);
 		Assert.NotEqual(Quaternion.identity, bunny.rotation);
 		bunny.position = new Vector3(0, -101, 0);
 		Run("wait 1");

@@ -16,6 +16,7 @@ public abstract class Play
 		string folder = Path.Combine(Path.GetTempPath(), "world-tests-" + Guid.NewGuid());
 		Directory.CreateDirectory(folder);
 		Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+		AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(folder, true);
 	}
 
 	protected StringWriter Output = new StringWriter();

@@ -89,7 +89,7 @@ public class WorldTests : Play
 	}
 
 	[Fact]
-	public void The_inventory_and_position_files_and_their_fallbacks()
+	public void The_inventory_position_and_seed_files_and_their_fallbacks()
 	{
 		FM.saveInventory(new[] { new ItemStack { ItemId = 3, Amount = 7, AktuellerZustand = 2, parameter = new[] { "x" } } });
 		Assert.Equal(new[] { "3|7|2" }, File.ReadAllLines(WorldFile("Inventory.WorldData")));
@@ -102,6 +102,10 @@ public class WorldTests : Play
 		Assert.Equal(new Vector3(0, 300, 0), FM.GetPlayerPos());
 		FM.SavePlayerPos(new Vector3(1, -5, 2));
 		Assert.Equal(new Vector3(1, 300, 2), FM.GetPlayerPos());
+		File.WriteAllLines(WorldFile("PlayerPosition.WorldData"), new[] { "1|2", "4|5|6", "7|8|9" });
+		Assert.Equal(new Vector3(4, 5, 6), FM.GetPlayerPos());
+		FM.SaveSeed(42);
+		Assert.Equal(new[] { "42" }, File.ReadAllLines(WorldFile("seed.WorldData")));
 		FM.ResetWorld();
 		Assert.False(FM.InventoryFileExists());
 	}

@@ -15,7 +15,7 @@ namespace UnityEngine
 		{
 			public string Kind, Text, Style;
 			public Rect Rect;
-			public override string ToString() { return Kind + " " + Rect + " \"" + Text.Replace("\n", "\\n") + "\"" + (Style == null ? "" : " " + Style); }
+			public override string ToString() { return Kind + " " + Rect + " \"" + (Text ?? "").Replace("\n", "\\n") + "\"" + (Style == null ? "" : " " + Style); }
 		}
 
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();

@@ -95,7 +95,7 @@ public static class Program
 				Engine.Drawn.ForEach(c => Console.WriteLine(c));
 				break;
 			case "objects":
-				Engine.objects.ForEach(o => Console.WriteLine(o.name + " " + o.transform.position + (o.activeSelf ? "" : " (inactive)")));
+				Engine.Objects.ForEach(o => Console.WriteLine(o.name + " " + o.transform.position + (o.activeSelf ? "" : " (inactive)")));
 				break;
 			default:
 				Console.WriteLine("unknown command: " + line);

@@ -85,5 +85,5 @@ public abstract class Play
 
 	protected static void Give(int id, int amount) { Assert.True(Io.AddItemToInventory(id, amount)); }
 
-	protected static GameObject[] Drops() { return Engine.objects.Where(o => o.GetComponent<DroppedItem>() != null).ToArray(); }
+	protected static GameObject[] Drops() { return Engine.Objects.Where(o => o.GetComponent<DroppedItem>() != null).ToArray(); }
 }

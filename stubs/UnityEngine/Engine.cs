@@ -19,7 +19,7 @@ namespace UnityEngine
 		}
 
 		public static Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
-		public static List<GameObject> objects = new List<GameObject>();
+		public static List<GameObject> Objects = new List<GameObject>();
 		public static List<Control> Drawn = new List<Control>();
 		public static HashSet<KeyCode> Held = new HashSet<KeyCode>();
 		internal static HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
@@ -37,7 +37,7 @@ namespace UnityEngine
 		// A prefab is held out of the scene and gets no messages.
 		public static GameObject Prefab(GameObject go)
 		{
-			objects.Remove(go);
+			Objects.Remove(go);
 			go.prefab = true;
 			return go;
 		}
@@ -45,9 +45,9 @@ namespace UnityEngine
 		// Empties the scene and builds the one registered under name; Awake comes once all of it is there.
 		public static void Load(string name)
 		{
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in Objects.ToArray())
 				Kill(go);
-			objects.Clear();
+			Objects.Clear();
 			routines.Clear();
 			Print("load " + name);
 			waking = new List<Component>();
@@ -74,7 +74,7 @@ namespace UnityEngine
 			go.components.ForEach(c => Send(c, "OnDestroy"));
 			go.destroyed = true;
 			go.components.ForEach(c => c.destroyed = true);
-			objects.Remove(go);
+			Objects.Remove(go);
 		}
 
 		// An exception that a message throws is printed, and the frame goes on.
@@ -95,7 +95,7 @@ namespace UnityEngine
 
 		internal static void SendAll(string message)
 		{
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in Objects.ToArray())
 				if (go.activeSelf && !go.destroyed)
 					foreach (Component c in go.components.ToArray())
 						if (!c.destroyed && (message == "Start") != c.started)

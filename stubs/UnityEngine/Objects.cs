@@ -70,7 +70,7 @@ namespace UnityEngine
 		{
 			this.name = name;
 			transform = (Transform)Add(typeof(Transform));
-			Engine.objects.Add(this);
+			Engine.Objects.Add(this);
 		}
 
 		public Collider collider { get { return GetComponent<Collider>(); } }
@@ -102,7 +102,7 @@ namespace UnityEngine
 		// Finds an active object of the scene by name.
 		public static GameObject Find(string name)
 		{
-			return Engine.objects.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.name == name);
+			return Engine.Objects.FirstOrDefault(o => o.activeSelf && !o.destroyed && o.name == name);
 		}
 	}
 
@@ -126,7 +126,7 @@ namespace UnityEngine
 			T own = GetComponent<T>();
 			if (own != null)
 				return own;
-			return Engine.objects.Where(o => o.transform.parent != null && o.transform.parent.IsChildOf(transform))
+			return Engine.Objects.Where(o => o.transform.parent != null && o.transform.parent.IsChildOf(transform))
 				.Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 		}
 	}

@@ -92,7 +92,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit { distance = distance };
 			bool found = false;
-			foreach (GameObject go in Engine.objects.Where(o => o.activeSelf))
+			foreach (GameObject go in Engine.Objects.Where(o => o.activeSelf))
 				foreach (MeshCollider mc in go.components.OfType<MeshCollider>())
 					found |= mc.Cast(ray, ref hit);
 			return found;
@@ -125,7 +125,7 @@ namespace UnityEngine
 		{
 			hit = new RaycastHit { distance = distance };
 			bool found = false;
-			foreach (GameObject go in Engine.objects.Where(o => o.activeSelf && o.layer != 2))
+			foreach (GameObject go in Engine.Objects.Where(o => o.activeSelf && o.layer != 2))
 				foreach (Collider c in go.components.OfType<Collider>())
 					found |= c.Cast(ray, ref hit);
 			return found;

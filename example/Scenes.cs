@@ -69,10 +69,19 @@ public static class Scenes
 		};
 		io.BlockTexture = blocks;
 		io.ItemTexture = items;
-		foreach(string name in new string[] { "InventoryBottom", "CursorText", "SelectedSlotText", "LoadingTexture" })
-			typeof(PlayerIO).GetField(name).SetValue(io, Named<Texture>(name));
-		foreach(string name in new string[] { "InventoryDesign", "ItemInfoBoxDesign", "SelectedSlotDesign", "buttonstyle", "boxstyle", "TransparentTexture", "CraftingTexture", "RedCross", "BoxStyle" })
-			typeof(PlayerIO).GetField(name).SetValue(io, Style(name));
+		io.InventoryBottom = Named<Texture>("InventoryBottom");
+		io.CursorText = Named<Texture>("CursorText");
+		io.SelectedSlotText = Named<Texture>("SelectedSlotText");
+		io.LoadingTexture = Named<Texture>("LoadingTexture");
+		io.InventoryDesign = Style("InventoryDesign");
+		io.ItemInfoBoxDesign = Style("ItemInfoBoxDesign");
+		io.SelectedSlotDesign = Style("SelectedSlotDesign");
+		io.buttonstyle = Style("buttonstyle");
+		io.boxstyle = Style("boxstyle");
+		io.TransparentTexture = Style("TransparentTexture");
+		io.CraftingTexture = Style("CraftingTexture");
+		io.RedCross = Style("RedCross");
+		io.BoxStyle = Style("BoxStyle");
 
 		GameObject drop = Engine.Prefab(new GameObject("ItemDrop"));
 		drop.AddComponent<MeshRenderer>();

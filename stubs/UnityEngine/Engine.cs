@@ -32,7 +32,7 @@ namespace UnityEngine
 		internal static string nextLevel;
 		static List<Component> waking;
 
-		public static void Print(string line) { Console.WriteLine(line); }
+		internal static void Print(string line) { Console.WriteLine(line); }
 
 		// A prefab is held out of the scene and gets no messages.
 		public static GameObject Prefab(GameObject go)

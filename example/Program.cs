@@ -43,6 +43,15 @@ public static class Program
 			Engine.Frame();
 	}
 
+	// The key or button goes down for a frame, then up in the next.
+	static void Press(KeyCode key)
+	{
+		Engine.Held.Add(key);
+		Frames(1);
+		Engine.Held.Remove(key);
+		Frames(1);
+	}
+
 	public static void Run(string line)
 	{
 		string[] word = line.Trim().Split(' ');
@@ -52,11 +61,7 @@ public static class Program
 				Frames(int.Parse(word[1]));
 				break;
 			case "key":
-				KeyCode key = Enum.Parse<KeyCode>(word[1]);
-				Engine.Held.Add(key);
-				Frames(1);
-				Engine.Held.Remove(key);
-				Frames(1);
+				Press(Enum.Parse<KeyCode>(word[1]));
 				break;
 			case "hold":
 				Engine.Held.Add(Enum.Parse<KeyCode>(word[1]));
@@ -68,13 +73,9 @@ public static class Program
 				Engine.Mouse = new Vector3(Number(word[1]), Screen.height - Number(word[2]), 0);
 				break;
 			case "click":
-				KeyCode button = word.Length > 3 && word[3] == "right" ? KeyCode.Mouse1 : KeyCode.Mouse0;
 				Run("mouse " + word[1] + " " + word[2]);
 				Frames(1);
-				Engine.Held.Add(button);
-				Frames(1);
-				Engine.Held.Remove(button);
-				Frames(1);
+				Press(word.Length > 3 && word[3] == "right" ? KeyCode.Mouse1 : KeyCode.Mouse0);
 				break;
 			case "scroll":
 				Engine.Scroll = Number(word[1]);

@@ -122,12 +122,12 @@ public class Chunk : MonoBehaviour
 		{
 			if ( map[x, y, z] == 0 ) continue;
 
-			Rect tile = PlayerIO.currentPlayerIO.GetTexturePosByItemID(map[x, y, z]);
-
 			for ( int f = 0; f < faces.Length; f += 3 )
 			{
 				Vector3 normal = faces[f];
 				if ( IsSolid(x + (int)normal.x, y + (int)normal.y, z + (int)normal.z) ) continue;
+
+				Rect tile = PlayerIO.currentPlayerIO.GetTexturePosByItemID(map[x, y, z]);
 
 				Vector3 center = new Vector3(x + 0.5f, y + 0.5f, z + 0.5f) + normal / 2;
 				Vector3 u = faces[f + 1] / 2;

@@ -80,8 +80,10 @@ namespace UnityEngine
 		// An exception that a message throws is printed, and the frame goes on.
 		static void Send(Component c, string message)
 		{
+			if (!(c is MonoBehaviour))
+				return;
 			MethodInfo m = c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-			if (m == null || !(c is MonoBehaviour))
+			if (m == null)
 				return;
 			try
 			{

@@ -32,12 +32,14 @@ namespace UnityEngine
 
 		static Vector2 Pointer { get { return new Vector2(Engine.Mouse.x, Screen.height - Engine.Mouse.y); } }
 
+		// The rect on the screen, for one given inside the window being drawn.
+		static Rect OnScreen(Rect rect) { return new Rect(rect.x + origin.x, rect.y + origin.y, rect.width, rect.height); }
+
 		internal static Rect Record(string kind, Rect rect, string text, GUIStyle style)
 		{
-			rect.x += origin.x;
-			rect.y += origin.y;
-			Engine.Drawn.Add(new Engine.Control { Kind = kind, Rect = rect, Text = text, Style = style == null ? null : style.name });
-			return rect;
+			Rect onScreen = OnScreen(rect);
+			Engine.Drawn.Add(new Engine.Control { Kind = kind, Rect = onScreen, Text = text, Style = style == null ? null : style.name });
+			return onScreen;
 		}
 
 		// The left button went down in this frame inside the rect on the screen.
@@ -74,9 +76,7 @@ namespace UnityEngine
 		// A click gives the field the typed text.
 		public static string TextField(Rect rect, string text)
 		{
-			Rect onScreen = rect;
-			onScreen.x += origin.x;
-			onScreen.y += origin.y;
+			Rect onScreen = OnScreen(rect);
 			if (Clicked(onScreen))
 				focus = onScreen;
 			if (Engine.Typed != null && focus.Equals(onScreen))

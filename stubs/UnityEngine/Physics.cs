@@ -87,26 +87,15 @@ namespace UnityEngine
 			return true;
 		}
 
-		// The nearest mesh collider that the ray meets within distance.
-		static bool Ground(Ray ray, float distance, out RaycastHit hit)
-		{
-			hit = new RaycastHit { distance = distance };
-			bool found = false;
-			foreach (GameObject go in Engine.Objects.Where(o => o.activeSelf))
-				foreach (MeshCollider mc in go.components.OfType<MeshCollider>())
-					found |= mc.Cast(ray, ref hit);
-			return found;
-		}
-
 		// A wall in the way stops the sideways part; the ground below stops the fall.
 		public void Move(Vector3 motion)
 		{
 			Vector3 p = transform.position, side = new Vector3(motion.x, 0, motion.z);
 			RaycastHit hit = new RaycastHit();
-			if (side.magnitude > 0 && !Ground(new Ray(p, side), side.magnitude + radius, out hit))
+			if (side.magnitude > 0 && !Physics.Nearest<MeshCollider>(new Ray(p, side), side.magnitude + radius, -1, out hit))
 				p = p + side;
 			float foot = height / 2;
-			isGrounded = motion.y <= 0 && Ground(new Ray(p, new Vector3(0, -1, 0)), foot - motion.y + 0.05f, out hit);
+			isGrounded = motion.y <= 0 && Physics.Nearest<MeshCollider>(new Ray(p, new Vector3(0, -1, 0)), foot - motion.y + 0.05f, -1, out hit);
 			p.y = isGrounded ? hit.point.y + foot : p.y + motion.y;
 			transform.position = p;
 		}
@@ -121,12 +110,15 @@ namespace UnityEngine
 	public static class Physics
 	{
 		// The nearest hit among the active colliders, leaving out layer 2 and the collider that the ray starts in.
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Nearest<Collider>(ray, distance, 2, out hit); }
+
+		// The nearest collider of type T on an active object outside skipLayer that the ray meets within distance.
+		internal static bool Nearest<T>(Ray ray, float distance, int skipLayer, out RaycastHit hit) where T : Collider
 		{
 			hit = new RaycastHit { distance = distance };
 			bool found = false;
-			foreach (GameObject go in Engine.Objects.Where(o => o.activeSelf && o.layer != 2))
-				foreach (Collider c in go.components.OfType<Collider>())
+			foreach (GameObject go in Engine.Objects.Where(o => o.activeSelf && o.layer != skipLayer))
+				foreach (T c in go.components.OfType<T>())
 					found |= c.Cast(ray, ref hit);
 			return found;
 		}

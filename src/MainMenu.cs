@@ -242,6 +242,9 @@ public class MainMenu : MonoBehaviour
 				// heard.
 				GetComponent<AudioSource>().Pause();
 
+				// OnGUI runs for several events a frame; the timeline moves on with the repaint only.
+				float delta = Event.current.type == EventType.Repaint ? Time.deltaTime : 0;
+
 				// Timeline with fadeDir -1: before 4.5 s alpha rises, from 4.5 to 6 s it falls
 				// twice as fast, from 6 to 7.5 s it rises again, then falls until the menu shows
 				// at 10 s.
@@ -249,18 +252,18 @@ public class MainMenu : MonoBehaviour
 				{
 					if(wait >= 6 && wait <= 7.5f)
 					{
-						alpha -= fadeDir * fadeSpeed * Time.deltaTime * 2;
+						alpha -= fadeDir * fadeSpeed * delta * 2;
 						alpha = Mathf.Clamp01(alpha);	
 					}
 					else
 					{
-						alpha += fadeDir * fadeSpeed * Time.deltaTime * 2;
+						alpha += fadeDir * fadeSpeed * delta * 2;
 						alpha = Mathf.Clamp01(alpha);
 					}
 				}
 				else 
 				{
-					alpha -= fadeDir * fadeSpeed * Time.deltaTime;
+					alpha -= fadeDir * fadeSpeed * delta;
 					alpha = Mathf.Clamp01(alpha);
 				}
 				
@@ -277,7 +280,7 @@ public class MainMenu : MonoBehaviour
 					GetComponent<AudioSource>().Play();
 				}
 				
-				wait += Time.deltaTime;
+				wait += delta;
 			}
 		}
 	}

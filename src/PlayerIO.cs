@@ -276,14 +276,20 @@ public class PlayerIO : MonoBehaviour {
 								//Wenn gleiche ID
 								//Stacken:
 								
-								if(Inventory[MouseOverSlot].Amount + Inventory[ItemInHandSlot].Amount > MaxStackSize){
+								int MaxSize = MaxStackSize;
+								ItemDefine.ItemType Typ = Items[Inventory[ItemInHandSlot].ItemId-1].ItemTyp;
+								if(Typ == ItemDefine.ItemType.Weapon || Typ == ItemDefine.ItemType.Vehicle || Typ == ItemDefine.ItemType.Werkzeug){
+									MaxSize = 1;
+								}
+								
+								if(Inventory[MouseOverSlot].Amount + Inventory[ItemInHandSlot].Amount > MaxSize){
 									
 									Inventory[MouseOverSlot].Amount += Inventory[ItemInHandSlot].Amount;
-									// With an overflow, the target slot keeps 99 and the rest
+									// With an overflow, the target slot keeps MaxSize and the rest
 									// stays in the hand slot. For example, 80 + 40 leaves 99 in
 									// the target and 21 in the hand, and the item stays picked up.
-									Inventory[ItemInHandSlot].Amount = Inventory[MouseOverSlot].Amount - 99;
-									Inventory[MouseOverSlot].Amount = 99;
+									Inventory[ItemInHandSlot].Amount = Inventory[MouseOverSlot].Amount - MaxSize;
+									Inventory[MouseOverSlot].Amount = MaxSize;
 									
 								}
 								else
@@ -700,12 +706,13 @@ public class PlayerIO : MonoBehaviour {
 		if(DisplayCraftedText){
 			//height: 20%
 			GUI.Box(new Rect(0,0,Screen.width,Screen.height/5),"Crafted!",BoxStyle);
-			// The "Crafted!" banner stays for about 2 seconds. While it shows, the crafting grid
+			// The "Crafted!" banner stays for about 2 seconds; its time runs with the repaint, once a
+			// frame. While it shows, the crafting grid
 			// is hidden.
 			if(CurrentDisplayTime > 2f){
 				DisplayCraftedText = false;
 			}
-			else
+			else if(Event.current.type == EventType.Repaint)
 			{
 				CurrentDisplayTime += Time.deltaTime;
 			}
@@ -1272,8 +1279,8 @@ public class PlayerIO : MonoBehaviour {
 	/// <summary>
 	/// Existing stacks of the same id are filled first, then empty slots. Weapon, Vehicle and
 	/// Werkzeug are capped at 1 per slot. The method returns true once the whole amount is placed,
-	/// and false when amount is 0 or less or when space runs out. In that last case, the slots
-	/// filled before the space ran out keep their new contents.
+	/// and false when amount is 0 or less or when the whole amount doesn't fit. In that last case
+	/// nothing is added.
 	/// </summary>
 	public bool AddItemToInventory(int itemid, int amount){
 		
@@ -1287,6 +1294,18 @@ public class PlayerIO : MonoBehaviour {
 			
 			//ItemPrüft die Inventargröße
 			//Alle Items und noch nicht voll.
+			int Platz = 0;
+			for(int i = 0; i < Inventory.Length; i++){
+				if(Inventory[i].ItemId == itemid){
+					Platz += MaxSize - Inventory[i].Amount;
+				}
+				else if(Inventory[i].ItemId <= 0){
+					Platz += MaxSize;
+				}
+			}
+			if(Platz < amount){
+				return false;
+			}
 			
 
 			for(int i = 0; i < Inventory.Length; i++){

@@ -72,6 +72,11 @@ public class InventoryTests : Play
 		Assert.Equal(0, Io.Inventory[0].ItemId);
 		Assert.Contains(Drops(), d => d.GetComponent<DroppedItem>().ItemInfo.Amount == 4);
 		Assert.Equal(0, FM.loadInventory()[0].ItemId);
+
+		Give(16, 1);
+		Run("key Tab", "wait 1");
+		MeshRenderer drop = Drops().Single(d => d.GetComponent<DroppedItem>().ItemInfo.ItemId == 16).GetComponent<MeshRenderer>();
+		Assert.Equal(new Vector2(0.9375f, 0.9375f), drop.material.GetTextureOffset("_MainTex"));
 	}
 
 	[Fact]
@@ -94,7 +99,9 @@ public class InventoryTests : Play
 		Run("click 70 70");
 		Assert.NotNull(Drawn("Crafted!"));
 		Assert.Equal(new[] { 5, 2, 6, 4 }, new[] { Io.Inventory[0].ItemId, Io.Inventory[0].Amount, Io.Inventory[1].ItemId, Io.Inventory[1].Amount });
-		Run("wait 110");
+		Run("wait 60");
+		Assert.NotNull(Drawn("Crafted!"));
+		Run("wait 50");
 		Assert.Equal(3, Engine.Drawn.Count(c => c.Style == "TransparentTexture" && c.Kind == "Button"));
 		Assert.Null(Drawn("VerticalScrollbar"));
 
@@ -106,16 +113,17 @@ public class InventoryTests : Play
 	}
 
 	[Fact]
-	public void Crafting_takes_nothing_when_the_result_does_not_fit()
+	public void Crafting_takes_and_gives_nothing_when_the_result_does_not_fit()
 	{
 		StartGame();
 		Give(5, 1);
-		Give(257, 24);
+		Give(6, 97);
+		Give(257, 23);
 		Run("key I");
 		Click("CraftingTexture");
 		Run("click 70 70");
 		Assert.Null(Drawn("Crafted!"));
-		Assert.Equal(new[] { 5, 1 }, Slot(Io.Inventory[0]));
+		Assert.Equal(new[] { 5, 1, 6, 97 }, Io.Inventory.Take(2).SelectMany(Slot));
 	}
 
 	[Fact]

@@ -107,7 +107,7 @@ namespace UnityEngine
 						}
 		}
 
-		// Start, Update, the coroutines, OnGUI; then the destroyed objects go and a level load is done.
+		// Start, Update, the coroutines, OnGUI for each event; then the destroyed objects go and a level load is done.
 		public static void Frame()
 		{
 			var running = routines.ToArray();
@@ -127,9 +127,15 @@ namespace UnityEngine
 				if (!more)
 					routines.Remove(routine);
 			}
-			Drawn.Clear();
-			GUI.BeginFrame();
-			SendAll("OnGUI");
+			// OnGUI gets the events one by one: the layout, a click when the button went down, the repaint.
+			foreach (EventType type in new[] { EventType.Layout, EventType.MouseDown, EventType.Repaint })
+				if (type != EventType.MouseDown || Input.GetMouseButtonDown(0))
+				{
+					Event.current = new Event { type = type };
+					Drawn.Clear();
+					GUI.BeginFrame();
+					SendAll("OnGUI");
+				}
 			Time.time += Time.deltaTime;
 			doomed.ForEach(Kill);
 			doomed.Clear();

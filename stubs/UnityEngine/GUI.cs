@@ -14,6 +14,15 @@ namespace UnityEngine
 		public string name;
 	}
 
+	public enum EventType { MouseDown, Repaint, Layout }
+
+	// The GUI event that OnGUI is called for; the controls of the repaint are the ones recorded last.
+	public class Event
+	{
+		public static Event current;
+		public EventType type;
+	}
+
 	public class GUILayoutOption
 	{
 		internal float width, height;
@@ -42,8 +51,8 @@ namespace UnityEngine
 			return onScreen;
 		}
 
-		// The left button went down in this frame inside the rect on the screen.
-		internal static bool Clicked(Rect screenRect) { return Input.GetMouseButtonDown(0) && screenRect.Contains(Pointer); }
+		// The left button went down inside the rect on the screen.
+		internal static bool Clicked(Rect screenRect) { return Event.current.type == EventType.MouseDown && screenRect.Contains(Pointer); }
 
 		// Where the click landed in the rect on the screen, 0 to 1 across and down.
 		internal static Vector2 ClickedAt(Rect r) { return new Vector2((Pointer.x - r.x) / r.width, (Pointer.y - r.y) / r.height); }

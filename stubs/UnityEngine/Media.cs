@@ -108,6 +108,7 @@ namespace UnityEngine
 		public void SetTexture(string name, Texture value) { values[name] = value; }
 		public void SetTextureScale(string name, Vector2 value) { values[name + " scale"] = value; }
 		public void SetTextureOffset(string name, Vector2 value) { values[name + " offset"] = value; }
+		public Vector2 GetTextureOffset(string name) { return (Vector2)values[name + " offset"]; }
 	}
 
 	public class Renderer : Component

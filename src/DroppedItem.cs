@@ -35,10 +35,10 @@ public class DroppedItem : MonoBehaviour {
 			transform.localScale=new Vector3((float)0.2,(float)0.2,(float)0.2);
 			render.material.SetTexture("_MainTex",BlockGrid);
 		}
-		// The atlas is a 16 by 16 grid, each tile 0.0625 wide; tile itemid-1 lies in row
-		// (itemid-1)/16, floored, from the top.
-		float x_texcoord=(0.0625f)*Mathf.RoundToInt((float)(itemid-1)-(16*Mathf.FloorToInt(((float)(itemid-1)/(float)16))));
-		float y_texcoord=1-(0.0625f)*(Mathf.FloorToInt(((float)(itemid-1)/(float)16))+1);
+		// The atlas is a 16 by 16 grid, each tile 0.0625 wide; tile itemid-1 lies in column
+		// (itemid-1)%16 and row (itemid-1)/16 from the top.
+		float x_texcoord=(0.0625f)*((itemid-1)%16);
+		float y_texcoord=1-(0.0625f)*((itemid-1)/16+1);
 		render.material.SetTextureOffset("_MainTex",new Vector2(x_texcoord,y_texcoord));
 		// Layer 2 plus the ignore calls keep drops from colliding with the player or with each
 		// other.

@@ -276,11 +276,7 @@ public class PlayerIO : MonoBehaviour {
 								//Wenn gleiche ID
 								//Stacken:
 								
-								int MaxSize = MaxStackSize;
-								ItemDefine.ItemType Typ = Items[Inventory[ItemInHandSlot].ItemId-1].ItemTyp;
-								if(Typ == ItemDefine.ItemType.Weapon || Typ == ItemDefine.ItemType.Vehicle || Typ == ItemDefine.ItemType.Werkzeug){
-									MaxSize = 1;
-								}
+								int MaxSize = GetMaxStackSize(Inventory[ItemInHandSlot].ItemId);
 								
 								if(Inventory[MouseOverSlot].Amount + Inventory[ItemInHandSlot].Amount > MaxSize){
 									
@@ -707,8 +703,7 @@ public class PlayerIO : MonoBehaviour {
 			//height: 20%
 			GUI.Box(new Rect(0,0,Screen.width,Screen.height/5),"Crafted!",BoxStyle);
 			// The "Crafted!" banner stays for about 2 seconds; its time runs with the repaint, once a
-			// frame. While it shows, the crafting grid
-			// is hidden.
+			// frame. While it shows, the crafting grid is hidden.
 			if(CurrentDisplayTime > 2f){
 				DisplayCraftedText = false;
 			}
@@ -1277,6 +1272,19 @@ public class PlayerIO : MonoBehaviour {
 
 	
 	/// <summary>
+	/// How many of the item one slot holds: MaxStackSize, or 1 for Weapon, Vehicle and Werkzeug.
+	/// </summary>
+	public int GetMaxStackSize(int itemid){
+		int MaxSize = MaxStackSize;
+
+		if(Items[itemid-1].ItemTyp == ItemDefine.ItemType.Weapon || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Vehicle || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Werkzeug){
+			//Kein stacken möglich → Rüstung, Waffen, Personen.
+			MaxSize = 1;
+		}
+		return MaxSize;
+	}
+
+	/// <summary>
 	/// Existing stacks of the same id are filled first, then empty slots. Weapon, Vehicle and
 	/// Werkzeug are capped at 1 per slot. The method returns true once the whole amount is placed,
 	/// and false when amount is 0 or less or when the whole amount doesn't fit. In that last case
@@ -1285,12 +1293,7 @@ public class PlayerIO : MonoBehaviour {
 	public bool AddItemToInventory(int itemid, int amount){
 		
 		if(amount > 0){
-			int MaxSize = MaxStackSize;
-
-			if(Items[itemid-1].ItemTyp == ItemDefine.ItemType.Weapon || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Vehicle || Items[itemid-1].ItemTyp == ItemDefine.ItemType.Werkzeug){
-				//Kein stacken möglich → Rüstung, Waffen, Personen.
-				MaxSize = 1;
-			}
+			int MaxSize = GetMaxStackSize(itemid);
 			
 			//ItemPrüft die Inventargröße
 			//Alle Items und noch nicht voll.

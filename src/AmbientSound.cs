@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class AmbientSound : MonoBehaviour {
 float TimeCounter;
-float TimeToSound=(float)6.5;
+float TimeToSound=6.5f;
 public AudioClip[] BirdSounds;
 int birdsound=0;
 // Update is called once per frame

@@ -9,7 +9,7 @@ float jumptime;
 public float toRotate;
 // Use this for initialization
 void Awake () {
-	jumptime=Random.Range((float)5,(float)10);
+	jumptime=Random.Range(5f,10f);
 	controller = GetComponent<CharacterController>();
 }
 
@@ -27,9 +27,9 @@ void Update () {
 			animation.Play("Walk");
 			// The next wait is drawn fresh each hop; -5 on x is turned into world space so the hop
 			// follows the facing.
-			jumptime=(Random.Range((float)5,(float)10+Time.deltaTime));
-				moveDirection.y = (float)3;
-				moveDirection.x=(float)-5;
+			jumptime=(Random.Range(5f,10f+Time.deltaTime));
+				moveDirection.y = 3f;
+				moveDirection.x=-5f;
 				moveDirection = transform.TransformDirection(moveDirection);	
 				WaitTime=0;
 		}
@@ -38,7 +38,7 @@ void Update () {
 		// under 1 degree are dropped.
 		if(!animation.isPlaying)
 			{
-			float rotation=(float)100*Time.deltaTime;
+			float rotation=100f*Time.deltaTime;
 			if(toRotate-rotation>=1)
 				{
 					transform.Rotate(new Vector3(0,rotation,0));
@@ -53,7 +53,7 @@ void Update () {
 				toRotate=0;
 		}
 	}
-	else moveDirection.y -= (float)6*Time.deltaTime;
+	else moveDirection.y -= 6f*Time.deltaTime;
 	if((Random.Range(0f,1f+Time.deltaTime))<0.015f)
 		{
 			// The raw product can be huge; it is folded by multiples of 180 so the turn stays

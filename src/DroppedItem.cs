@@ -20,19 +20,19 @@ public class DroppedItem : MonoBehaviour {
 		MeshRenderer render = GetComponent<MeshRenderer>();
 		render.material.shader=Shader.Find("Transparent/Cutout/Diffuse");
 		render.material.SetFloat("_Cutoff",0.1f);
-		render.material.SetTextureScale ("_MainTex",new Vector2 ((float)0.0625,(float)0.0625));
+		render.material.SetTextureScale ("_MainTex",new Vector2 (0.0625f,0.0625f));
 		int itemid=ItemInfo.ItemId;
 		// Ids above 256 use the item atlas as a flat quad; lower ids use the block atlas as a
 		// small cube, so 257 maps to item tile 1.
 		if(ItemInfo.ItemId>256)
 		{
-			transform.localScale=new Vector3((float)0.5,(float)0.5,(float)0.0001);
+			transform.localScale=new Vector3(0.5f,0.5f,0.0001f);
 			render.material.SetTexture("_MainTex",ItemGrid);
 			itemid-=256;
 		}
 		else
 		{
-			transform.localScale=new Vector3((float)0.2,(float)0.2,(float)0.2);
+			transform.localScale=new Vector3(0.2f,0.2f,0.2f);
 			render.material.SetTexture("_MainTex",BlockGrid);
 		}
 		// The atlas is a 16 by 16 grid, each tile 0.0625 wide; tile itemid-1 lies in column
@@ -53,9 +53,9 @@ public class DroppedItem : MonoBehaviour {
 		{
 		CharacterController controller = GetComponent<CharacterController>();
 		if(controller.isGrounded)
-			transform.Rotate(0,(float)20*Time.deltaTime,0);
-		controller.Move(new Vector3(0,(float)-4*Time.deltaTime,0));
-		if(isLaying>=(float)2)
+			transform.Rotate(0,20f*Time.deltaTime,0);
+		controller.Move(new Vector3(0,-4f*Time.deltaTime,0));
+		if(isLaying>=2f)
 		{
 		if(Vector3.Distance(transform.position,Player.transform.position)<=1.5)
 		{
@@ -74,11 +74,11 @@ public class DroppedItem : MonoBehaviour {
 				ItemInfo.Amount-=remove;
 		}
 		}
-		if(isLaying>=(float)600)
+		if(isLaying>=600f)
 			Destroy(gameObject);
 		// A drop that falls below zero is moved back up to height 150 instead of being lost.
-		if(transform.position.y<(float)0)
-			transform.position=new Vector3(transform.position.x,(float)150,transform.position.z);
+		if(transform.position.y<0f)
+			transform.position=new Vector3(transform.position.x,150f,transform.position.z);
 		// The timer runs only while the cursor is locked, so paused time does not count toward
 		// pickup or the 600 second despawn.
 		isLaying+=Time.deltaTime;

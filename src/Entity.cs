@@ -18,7 +18,7 @@ public ItemStack[] Drops;
 		// Entities falling below -100 are removed without dropping anything.
 		if(transform.position.y<-100)
 			Destroy(gameObject);
-		if(timer>=(float)0.1)
+		if(timer>=0.1f)
 		{
 		SkinnedMeshRenderer render= transform.GetComponentInChildren<SkinnedMeshRenderer>();
 		if(render!=null)

@@ -65,14 +65,14 @@ public class FM : MonoBehaviour {
 		// the same order and the same chunk sizes as saving, or blocks land in the wrong cells.
 		byte[,,] chunkmap=new byte[chunkWidth,chunkHeight,chunkWidth];
 		string[] rows=File.ReadAllLines(path);
-		int rauschen=0;
+		int index=0;
 		for(int y=0;y<chunkHeight;y++)
 		for(int x=0;x<chunkWidth;x++)
 		for(int z=0;z<chunkWidth;z++)
 		{
 			// A file with fewer than width*width*height lines throws here.
-			chunkmap[x,y,z]=(byte)int.Parse(rows[rauschen]);
-			rauschen++;
+			chunkmap[x,y,z]=(byte)int.Parse(rows[index]);
+			index++;
 		}
 		return chunkmap;
 	}
@@ -85,13 +85,13 @@ public class FM : MonoBehaviour {
 		int chunkHeight=World.currentworld.chunkHeight;
 		byte[,,] chunkmap=chunk.map;
 		string[] rows=new string[chunkWidth*chunkWidth*chunkHeight];
-		int rauschen=0;
+		int index=0;
 		for(int y=0;y<chunkHeight;y++)
 		for(int x=0;x<chunkWidth;x++)
 		for(int z=0;z<chunkWidth;z++)
 		{
-			rows[rauschen]=chunkmap[x,y,z]+"";
-			rauschen++;
+			rows[index]=chunkmap[x,y,z]+"";
+			index++;
 		}
 		File.WriteAllLines(path,rows);
 		return true;

@@ -171,11 +171,11 @@ public class MainMenu : MonoBehaviour
 
 				if(showRes)
 				{
-					foreach(Resolution b in Screen.resolutions)
+					foreach(Resolution res in Screen.resolutions)
 					{
-						if(GUILayout.Button(b.width +  "x" + b.height, buttonstyle))
+						if(GUILayout.Button(res.width +  "x" + res.height, buttonstyle))
 						{
-							Screen.SetResolution(b.width, b.height, Screen.fullScreen);
+							Screen.SetResolution(res.width, res.height, Screen.fullScreen);
 						}
 						
 					}

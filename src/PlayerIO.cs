@@ -448,7 +448,7 @@ public class PlayerIO : MonoBehaviour {
 										currentBuildBlock = floorvector;
 									}
 									
-									bool DestroyWithoutAñyIncreaseTimeAtBlock = true;
+									bool DestroyWithoutAnyIncreaseTimeAtBlock = true;
 									float CurrentBuildTimeNeeded = 0;
 									
 									// A DestroyTime of 0 leaves the time needed at 0 with the flag
@@ -458,7 +458,7 @@ public class PlayerIO : MonoBehaviour {
 										// A block marked as needing a tool is only broken while
 										// the held item lists this block in IncreaseTimeAtBlock.
 										if(Items[BlockID-1].DestroyWithoutIncreaseTime == false){
-											DestroyWithoutAñyIncreaseTimeAtBlock = false;
+											DestroyWithoutAnyIncreaseTimeAtBlock = false;
 										}
 										
 										if(Inventory[selectedSlot].ItemId != 0){
@@ -471,7 +471,7 @@ public class PlayerIO : MonoBehaviour {
 														// second. If the time drops to 0 or below, the block
 														// breaks at once.
 														CurrentBuildTimeNeeded -= Items[Inventory[selectedSlot].ItemId-1].IncreaseTimeAtBlock[i].IncreaseTimeBy;
-														DestroyWithoutAñyIncreaseTimeAtBlock = true;
+														DestroyWithoutAnyIncreaseTimeAtBlock = true;
 													}
 												}
 											}
@@ -480,7 +480,7 @@ public class PlayerIO : MonoBehaviour {
 									}
 									
 									//DOES NOT CHECK IF ITEM CAN DESTROY BLOCK:
-									if(DestroyWithoutAñyIncreaseTimeAtBlock){
+									if(DestroyWithoutAnyIncreaseTimeAtBlock){
 										
 										//Call Texture-Animation:
 										SelectedBlock.GetComponent<DestroyBlock>().TextureToPercent(currentBuildTime, CurrentBuildTimeNeeded);
@@ -1120,16 +1120,16 @@ public class PlayerIO : MonoBehaviour {
 		//id nicht erkannt
 		int iteminfoid = displayiteminfoid;
 		
-		string Bla = "";
+		string infotext = "";
 		
 		//Anzgezeigter Text
-		Bla += "Beschreibung: " + Items[iteminfoid].Description;
+		infotext += "Beschreibung: " + Items[iteminfoid].Description;
 		
 		if(Items[iteminfoid].ItemTyp == ItemDefine.ItemType.Weapon){
-			Bla += "\n\nSchaden: " + Items[iteminfoid].AngriffsSchaden;
+			infotext += "\n\nSchaden: " + Items[iteminfoid].AngriffsSchaden;
 		}
 		
-		GUI.Label(new Rect(3,15,Screen.height/4,Screen.height/4),Bla);
+		GUI.Label(new Rect(3,15,Screen.height/4,Screen.height/4),infotext);
 	}
 	
 	/// <summary>
@@ -1508,8 +1508,8 @@ public class PlayerIO : MonoBehaviour {
 		
 		// The DroppedItem prefab is cloned at the given position, and the new stack is handed to
 		// it as its ItemInfo.
-		DroppedItem BlaBla = (DroppedItem)Instantiate(ItemDrop, pos, Quaternion.identity);
+		DroppedItem droppedItem = (DroppedItem)Instantiate(ItemDrop, pos, Quaternion.identity);
 		
-		BlaBla.ItemInfo = newItemStack;
+		droppedItem.ItemInfo = newItemStack;
 	}
 }

@@ -105,7 +105,7 @@ public class FM : MonoBehaviour {
 		for(int i=0;i<inv.Length;i++)
 		{
 			// Each slot is one line "ItemId|Amount|AktuellerZustand"; parameter is not saved.
-			rows[i]=rows[i]+inv[i].ItemId+"|"+inv[i].Amount+"|"+inv[i].AktuellerZustand;
+			rows[i]=inv[i].ItemId+"|"+inv[i].Amount+"|"+inv[i].AktuellerZustand;
 		}
 		File.WriteAllLines(path,rows);
 		return true;

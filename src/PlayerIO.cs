@@ -525,7 +525,7 @@ public class PlayerIO : MonoBehaviour {
 											// and drops one item of its own id at the hit point.
 											if(!DestroyedByItem){
 												
-												theChunk.SetBrick((byte)0,theBlockPos);
+												theChunk.SetBrick(0,theBlockPos);
 												audio.PlayOneShot(GameSounds[0].File);
 												DropItem(BlockID,1, 0, null, theBlockPos);
 											}
@@ -979,13 +979,11 @@ public class PlayerIO : MonoBehaviour {
 					//Show the items in Inventory
 					for (int i = 0; i < 5; i++) {
 						
+						Rect BlockPosition = new Rect (ActiveInventarBar.x + (ActiveInventarBar.width / 25) + ((ActiveInventarBar.width / 5) * i), ActiveInventarBar.y + (ActiveInventarBar.height / 5), ActiveInventarBar.width / 8, ActiveInventarBar.height / 8 * 5);
+						
+						
 						// A slot shows no picture unless it has both a non-zero id and a non-zero
 						// amount.
-						int j = i;
-						
-						Rect BlockPosition = new Rect (ActiveInventarBar.x + (ActiveInventarBar.width / 25) + ((ActiveInventarBar.width / 5) * j), ActiveInventarBar.y + (ActiveInventarBar.height / 5), ActiveInventarBar.width / 8, ActiveInventarBar.height / 8 * 5);
-						
-						
 						if(Inventory[i].Amount != 0 && Inventory[i].ItemId != 0){
 							
 							Vector2 Size = new Vector2(1f/16f,1f/16f);
@@ -1039,7 +1037,7 @@ public class PlayerIO : MonoBehaviour {
 						}
 						
 						//if hover,then show hover
-						if(j == selectedSlot){
+						if(i == selectedSlot){
 							GUI.Window(1,BlockPosition,CursorInInv,"",SelectedSlotDesign);
 						}
 						
@@ -1090,7 +1088,7 @@ public class PlayerIO : MonoBehaviour {
 
 		// The picture is drawn at 0,0 because coordinates inside a GUI window are relative to the
 		// window.
-		Rect pos = new Rect(DraggedItemRect.x - DraggedItemRect.x,DraggedItemRect.y - DraggedItemRect.y,DraggedItemRect.width,DraggedItemRect.height);
+		Rect pos = new Rect(0,0,DraggedItemRect.width,DraggedItemRect.height);
 		if(id == 10){
 			GUI.DrawTextureWithTexCoords(pos, ItemTexture, new Rect(Position.x,Position.y,Size.x,Size.y));
 			
@@ -1492,9 +1490,7 @@ public class PlayerIO : MonoBehaviour {
 		int NewX = Mathf.FloorToInt(floorVec.x);
 		int NewY = Mathf.FloorToInt(floorVec.y);
 		int NewZ = Mathf.FloorToInt(floorVec.z);
-		Vector3 PosInt = new Vector3(NewX,NewY,NewZ);
-		
-		return PosInt;
+		return new Vector3(NewX,NewY,NewZ);
 	}
 	
 	public void DropItem(int ItemID, int Amount, int Zustand, string[] param, Vector3 pos){

@@ -693,7 +693,7 @@ public class PlayerIO : MonoBehaviour {
 	}
 
 	/////////////////////////
-	//END OF — UPDATE TICK//
+	//END OF UPDATE TICK//
 	///////////////////////
 	void OnGUI(){
 		GUI.Label(new Rect(0,0,100,100),"FPS: " + FPS);
